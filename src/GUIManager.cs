@@ -50,7 +50,7 @@ public class GUIManager : MonoBehaviour {
 		if(Application.loadedLevelName.Equals("scene2"))
 		{
 			coins.text=string.Empty + PlayerPrefs.GetInt("cash");
-			enemyKilled.text = FPSControls.noOfEnemyLeft.ToString();
+			enemyKilled.text = FPSControls.noOfEnemyKilled.ToString();
 			bulletsLeft.text = bulletsLeftInGameplay.text;
 		}
 	}

@@ -4,6 +4,8 @@ using UnityEngine.SocialPlatforms;
 public class gamePlayService : MonoBehaviour {
 
 	string leaderboard = "YOUR_LEADERBOARD_ID";
+	string gems3Achievement = "YOUR_3_GEMS_ACHIEVEMENT_ID", gems5Achievement = "YOUR_5_GEMS_ACHIEVEMENT_ID", gems8Achievement = "YOUR_8_GEMS_ACHIEVEMENT_ID";
+	string distance3000Achievement = "YOUR_DISTANCE_3000_ACHIEVEMENT_ID", distance5000Achievement = "YOUR_DISTANCE_5000_ACHIEVEMENT_ID";
 
 	//this function is attached to the RANK button in home scene
 	public void postLeaderboardScoreFtn()
@@ -64,18 +66,23 @@ public class gamePlayService : MonoBehaviour {
 		if (PlayGamesPlatform.Instance.IsAuthenticated()) {
 			if(PlayerPrefs.GetInt("totolGemCollected") >= 3 )
 			{
+				unLockachievementFtn(gems3Achievement);
 			}
 			if(PlayerPrefs.GetInt("totolGemCollected") >= 5 )
 			{
+				unLockachievementFtn(gems5Achievement);
 			}
 			if(PlayerPrefs.GetInt("totolGemCollected") >= 8 )
 			{
+				unLockachievementFtn(gems8Achievement);
 			}
 			if(PlayerPrefs.GetString("distance3000Reached").Equals("true"))
 			{
+				unLockachievementFtn(distance3000Achievement);
 			}
 			if( PlayerPrefs.GetString("distance5000Reached").Equals("true"))
 			{
+				unLockachievementFtn(distance5000Achievement);
 			}
 		}
 	}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class storeControls : MonoBehaviour {
+
+	public GameObject coinsPurchasedPanel;
+
+	public void coinsPurchased()
+	{
+		coinsPurchasedPanel.SetActive(true);
+	}
+}
