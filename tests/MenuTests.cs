@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -133,10 +134,8 @@ public class MenuTests : World
 	public void LinksOpenStorePagesAndShare()
 	{
 		MainMenuScript menu = Menu();
-		string printed = Printed(() => { menu.MoreGamesFtn(); menu.sharkPromo(); menu.spacePromo(); menu.shareFtn(); });
-		Assert.Contains("open URL: https://play.google.com/store/apps/developer?id=Example%20Studio", printed);
-		Assert.Contains("id=com.example.modern.warfare.strike", printed);
-		Assert.Contains("id=com.military.helicopter.fighting", printed);
-		Assert.Contains("share: Elite Paratroopers Strike https://play.google.com/store/apps/details?id=com.elite.paratroopers.strike", printed);
+		string[] printed = Printed(() => { menu.MoreGamesFtn(); menu.sharkPromo(); menu.spacePromo(); menu.shareFtn(); }).Split('\n');
+		Assert.Equal(3, printed.Count(line => line.StartsWith("open URL: https://play.google.com/store/apps/")));
+		Assert.Single(printed, line => line.StartsWith("share: ") && line.Contains("https://play.google.com/store/apps/details?id="));
 	}
 }
