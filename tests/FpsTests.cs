@@ -84,8 +84,8 @@ public class FpsTests : World
 		Run(2);
 		Assert.Equal(90, player.health);
 		Assert.Equal("0 / 3", sniper.enemyLeft.text);
-		sniper.hitFtn(Vector3.zero);
-		sniper.hitFtn(Vector3.zero);
+		sniper.hitFtn(new Vector3());
+		sniper.hitFtn(new Vector3());
 		Assert.Equal(100, PlayerPrefs.GetInt("cash"));
 		Assert.True(sniper.gameObject.activeSelf);
 		Run(0.4f);
@@ -95,8 +95,9 @@ public class FpsTests : World
 		Assert.True(sniper.ragdoll.activeSelf);
 		Assert.Equal(new Vector3(1, 2, 3), sniper.bloodProjector.position);
 		Assert.Equal("1 / 3", sniper.enemyLeft.text);
+		gui.bulletsLeftInGameplay.text = "12";
 		Press(KeyCode.Escape);
-		Assert.Equal("1", gui.enemyKilled.text);
+		Assert.Equal(("500", "1", "12"), (gui.coins.text, gui.enemyKilled.text, gui.bulletsLeft.text));
 		Assert.False(gui.levelClearPanel.activeSelf);
 	}
 
@@ -118,9 +119,9 @@ public class FpsTests : World
 	{
 		FPSPlayer player = Player(1);
 		sniperControl sniper = Sniper(player);
-		sniper.hitFtn(Vector3.zero);
+		sniper.hitFtn(new Vector3());
 		Run(0.4f);
-		sniper.hitFtn(Vector3.zero);
+		sniper.hitFtn(new Vector3());
 		Run(2.1f);
 		Assert.True(gui.levelClearPanel.activeSelf);
 		player.ApplyDamage(96);
@@ -212,11 +213,11 @@ public class FpsTests : World
 		ally.checkForEnemy = true;
 		Run(0.2f);
 		Assert.Equal(100, PlayerPrefs.GetInt("cash"));
-		ally.hitFtn(Vector3.zero);
+		ally.hitFtn(new Vector3());
 		Assert.Equal(0.5f, ally.healthBar.fillAmount);
 		Assert.True(ally.itselfAnim.IsPlaying(ally.shoulderHit.name) && ally.bloodEffect.activeSelf);
 		Run(0.4f);
-		ally.hitFtn(Vector3.zero);
+		ally.hitFtn(new Vector3());
 		Assert.False(ally.gameObject.activeSelf);
 		Assert.True(ally.ragdoll.activeSelf && !ally.healthBarObj.activeSelf);
 	}

@@ -141,7 +141,7 @@ public class FreeFallTests : World
 		{
 			envoirnmentManager env = Tracks(level);
 			Assert.Equal(level == 3 || level == 5, env.forestScene.activeSelf);
-			env.levelClearObj.transform.localPosition = Vector3.zero;
+			env.levelClearObj.transform.localPosition = new Vector3();
 			for (int move = 1; move <= moves[level - 1]; move++)
 			{
 				Assert.Equal(0f, env.levelClearObj.transform.localPosition.z);
