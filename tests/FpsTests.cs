@@ -48,9 +48,7 @@ public class FpsTests : World
 
 	static FPSPlayer Player(int enemies)
 	{
-		Level("scene2", 6);
-		gui = Make<GUIManager>();
-		gui.bgMusic.gameObject.AddComponent<AudioSource>();
+		gui = Gui("scene2", 6);
 		gui.fpsControlScript = Make<FPSControls>();
 		gui.fpsPlayerScript = Make<FPSPlayer>();
 		gui.fpsPlayerScript.guiManager = gui;

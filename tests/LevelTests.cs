@@ -3,15 +3,6 @@ using Xunit;
 
 public class LevelTests : World
 {
-	static GUIManager Gui(string scene, int level)
-	{
-		Level(scene, level);
-		GUIManager gui = Make<GUIManager>();
-		gui.bgMusic.gameObject.AddComponent<AudioSource>();
-		Run(0.1f);
-		return gui;
-	}
-
 	[Fact]
 	public void LocksShowUntilTheLevelIsUnlocked()
 	{

@@ -4,15 +4,6 @@ using Xunit;
 
 public class MenuTests : World
 {
-	static MainMenuScript Menu()
-	{
-		MainMenuScript menu = Make<MainMenuScript>();
-		menu.gameObject.AddComponent<AudioSource>();
-		foreach (GameObject panel in new[] { menu.quitPanel, menu.loadingBarPanel, menu.morePanel, menu.settingPanel }) panel.SetActive(false);
-		Run(0.1f);
-		return menu;
-	}
-
 	[Fact]
 	public void FirstStartStoresDefaultsPlaysMusicAndShowsBanner()
 	{

@@ -105,19 +105,17 @@ public class ServicesTests : World
 	public void AdsAreHeldBackOnceBundlePurchased()
 	{
 		PlayerPrefs.SetString("bundlePurchase", "true");
-		MainMenuScript menu = Make<MainMenuScript>();
-		menu.gameObject.AddComponent<AudioSource>();
-		Run(0.1f);
+		GUIManager gui = Gui("scene1", 1);
+		MainMenuScript menu = Menu();
 		Press(KeyCode.Escape);
+		Assert.True(gui.PausePanel.activeSelf && menu.quitPanel.activeSelf);
 		menu.NoQuit();
 		menu.playBtnFtn();
-		GUIManager gui = Make<GUIManager>();
-		gui.bgMusic.gameObject.AddComponent<AudioSource>();
-		Run(0.1f);
-		Press(KeyCode.Escape);
-		gui.gameOverFtn();
 		gui.levelClearFtn();
-		Run(2.5f);
+		Run(2.1f);
+		Assert.True(gui.levelClearPanel.activeSelf);
+		gui.gameOverFtn();
+		Run(0.6f);
 		Assert.False(AdsManager.Instance.bannerShown);
 		Assert.Empty(AdsManager.Instance.shown);
 	}

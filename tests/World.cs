@@ -64,6 +64,24 @@ public abstract class World
 		return null;
 	}
 
+	protected static MainMenuScript Menu()
+	{
+		MainMenuScript menu = Make<MainMenuScript>();
+		menu.gameObject.AddComponent<AudioSource>();
+		foreach (GameObject panel in new[] { menu.quitPanel, menu.loadingBarPanel, menu.morePanel, menu.settingPanel }) panel.SetActive(false);
+		Run(0.1f);
+		return menu;
+	}
+
+	protected static GUIManager Gui(string scene, int level)
+	{
+		Level(scene, level);
+		GUIManager gui = Make<GUIManager>();
+		gui.bgMusic.gameObject.AddComponent<AudioSource>();
+		Run(0.1f);
+		return gui;
+	}
+
 	protected static void Run(float seconds)
 	{
 		for (int i = 0; i < Math.Round(seconds / 0.1f); i++) Host.Frame(0.1f);
