@@ -45,6 +45,7 @@ playservices playGames = services.AddComponent<playservices>();
 playGames.signInBtn = Panel("sign-in button", true);
 playGames.signOutBtn = Panel("sign-out button", false);
 playGames.userLoggedImg = Add<RawImage>("player picture");
+playGames.defaultImg = new Sprite { name = "default picture" };
 InAppMenu store = services.AddComponent<InAppMenu>();
 MonoBehaviour[] scripts = { menu, playGames, store };
 GameObject[] shown = { menu.menuPanel, menu.quitPanel, menu.loadingBarPanel, menu.morePanel, menu.settingPanel, playGames.signInBtn, playGames.signOutBtn };
@@ -57,7 +58,7 @@ void Run(float seconds)
 void Show(string after)
 {
 	Console.WriteLine($"-- after {after}: SoundOff={PlayerPrefs.GetInt("SoundOff")} MusicOff={PlayerPrefs.GetInt("MusicOff")} levels={PlayerPrefs.GetInt("levels")} cash={PlayerPrefs.GetInt("cash")} bundlePurchase={PlayerPrefs.GetString("bundlePurchase")}");
-	Console.WriteLine($"   showing: {string.Join(", ", shown.Where(g => g.activeInHierarchy).Select(g => g.name))}; music {(menu.BgMusic.isPlaying ? "playing" : "off")}, sound sprite {menu.soundBG.sprite}, music sprite {menu.musicBG.sprite}, banner {(AdsManager.Instance.bannerShown ? "shown" : "hidden")}");
+	Console.WriteLine($"   showing: {string.Join(", ", shown.Where(g => g.activeInHierarchy).Select(g => g.name))}; music {(menu.BgMusic.isPlaying ? "playing" : "off")}, sound sprite {menu.soundBG.sprite}, music sprite {menu.musicBG.sprite}, banner {(AdsManager.Instance.bannerShown ? "shown" : "hidden")}, picture {playGames.userLoggedImg.texture}");
 }
 
 Run(1);

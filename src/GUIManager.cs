@@ -47,7 +47,7 @@ public class GUIManager : MonoBehaviour {
 	public void OpenstatPanel()
 	{
 		statsPanel.SetActive(true);
-		if(Application.loadedLevelName.Equals("scene2"))
+		if(Application.loadedLevelName.Equals("scene2") ||Application.loadedLevelName.Contains("scene_03"))
 		{
 			coins.text=string.Empty + PlayerPrefs.GetInt("cash");
 			enemyKilled.text = FPSControls.noOfEnemyKilled.ToString();

@@ -53,8 +53,8 @@ public class helperControl : MonoBehaviour {
 		// Only colliders on layer 8 can be hit.
 		layerMask = 1<<8;
 		// currentTarget must already be set, since move uses it from the first frame and the first
-		// point change comes after 5 seconds.
-		Invoke ("moveToNextPoint", 5);
+		// point change comes after 5 seconds, and the next ones every 5 seconds.
+		InvokeRepeating ("moveToNextPoint", 5, 5);
 			
 	}
 
@@ -168,6 +168,7 @@ public class helperControl : MonoBehaviour {
 		else{
 				if(!animationOnce)
 				{
+					itselfAudio.Stop ();
 					itselfAnim.Play (idleAnim.name , PlayMode.StopAll);
 					animationOnce = true;
 					muzzleEffect.SetActive (false);

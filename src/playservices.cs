@@ -17,7 +17,7 @@ public class playservices : MonoBehaviour {
 		// Activate makes Play Games the Social.Active platform, which the cast in signOutFtn
 		// relies on.
 		PlayGamesPlatform.Activate();
-		if (once) {
+		if (once || GooglePlayGames.PlayGamesPlatform.Instance.IsAuthenticated ()) {
 			if (GooglePlayGames.PlayGamesPlatform.Instance.IsAuthenticated ()) {
 				signOutBtn.SetActive (true);
 				signInBtn.SetActive (false);
@@ -28,6 +28,7 @@ public class playservices : MonoBehaviour {
 					if (success) {
 						signOutBtn.SetActive (true);
 						signInBtn.SetActive (false);
+						userLoggedImg.texture = Social.localUser.image;
 					} else {
 						signOutBtn.SetActive (false);
 						signInBtn.SetActive (true);
@@ -61,6 +62,7 @@ public class playservices : MonoBehaviour {
 	public void signOutFtn(){
 		((GooglePlayGames.PlayGamesPlatform)Social.Active).SignOut ();
 		Debug.Log ("Loged out");
+		userLoggedImg.texture = defaultImg.texture;
 		signOutBtn.SetActive (false);
 		signInBtn.SetActive (true);
 	}

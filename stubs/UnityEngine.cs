@@ -75,6 +75,7 @@ namespace UnityEngine
 		internal bool awoke, started, onEnabled;
 		public static void print(object message) => Console.WriteLine(message);
 		public void Invoke(string methodName, float time) => Host.timers.Add(new Host.Timer { owner = this, invoke = methodName, due = Time.time + time });
+		public void InvokeRepeating(string methodName, float time, float repeatRate) => Host.timers.Add(new Host.Timer { owner = this, invoke = methodName, due = Time.time + time, repeat = repeatRate });
 		public void CancelInvoke(string methodName) => Host.timers.RemoveAll(t => t.owner == this && t.invoke == methodName);
 		public void StartCoroutine(IEnumerator routine) => Host.Step(this, routine);
 		public void StartCoroutine(string methodName) => StartCoroutine((IEnumerator)Method(methodName).Invoke(this, null));
@@ -225,6 +226,7 @@ namespace UnityEngine
 		public bool isPlaying => playing && enabled && gameObject.activeInHierarchy;
 		public void Play() => playing = true;
 		public void Pause() => playing = false;
+		public void Stop() => playing = false;
 		public void PlayOneShot(AudioClip clip) { } // a one-shot leaves the source's own clip as it is; there is no sound device
 	}
 
@@ -276,7 +278,11 @@ namespace UnityEngine
 	public class Renderer : Component { public Bounds bounds; }
 	public class TextMesh : Component { public string text; }
 	public class Texture2D : Object { }
-	public class Sprite : Object { }
+	public class Sprite : Object
+	{
+		Texture2D image;
+		public Texture2D texture => image ??= new Texture2D { name = name };
+	}
 	public class WaitForSeconds { internal float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
 	public class SerializeField : Attribute { }
 
@@ -306,7 +312,7 @@ namespace UnityEngine
 			public MonoBehaviour owner;
 			public string invoke;
 			public IEnumerator routine;
-			public float due;
+			public float due, repeat;
 			public AsyncOperation wait;
 		}
 		internal static List<Timer> timers = new List<Timer>();
@@ -350,7 +356,7 @@ namespace UnityEngine
 				if (t.owner.gameObject.destroyed) timers.Remove(t);
 				else if (t.due <= Time.time && (t.wait == null || t.wait.isDone))
 				{
-					timers.Remove(t);
+					if (t.repeat > 0) t.due += t.repeat; else timers.Remove(t);
 					if (t.invoke != null) t.owner.Send(t.invoke); else Step(t.owner, t.routine);
 				}
 			}

@@ -144,8 +144,9 @@ public class FpsTests : World
 	{
 		helperControl helper = Make<helperControl>();
 		helper.transform.position = helper.currentTarget.position = new Vector3(0, 0, 10);
-		helper.targetPoints = new[] { helper.currentTarget, new GameObject("point").transform };
+		helper.targetPoints = new[] { helper.currentTarget, new GameObject("point").transform, new GameObject("last point").transform };
 		helper.targetPoints[1].position = new Vector3(2, 0, 10);
+		helper.targetPoints[2].position = new Vector3(4, 0, 10);
 		helper.itself = helper.raycastPosition = helper.transform;
 		helper.enemy = enemies;
 		return helper;
@@ -165,6 +166,10 @@ public class FpsTests : World
 		Assert.False(near.gameObject.activeSelf);
 		Assert.Equal("1 / 1", near.enemyLeft.text);
 		Assert.Equal(2, helper.transform.position.x, 3);
+		near.transform.position = new Vector3(0, 0, -30);
+		Run(1.5f);
+		Assert.Equal(4, helper.transform.position.x, 3);
+		Assert.False(helper.itselfAudio.isPlaying || helper.muzzleEffect.activeSelf);
 	}
 
 	[Fact]
