@@ -157,6 +157,7 @@ public class helperScript : MonoBehaviour {
                     transform.LookAt(closestEnemy);
                 }
             } else if (!animationOnce) {
+                itselfAudio.Stop();
                 itselfAnim.Play(idleAnim.name, PlayMode.StopAll);
                 animationOnce = true;
                 muzzleEffect.SetActive(false);

@@ -77,6 +77,7 @@ public class sniperControl : MonoBehaviour {
 					transform.LookAt (player);
 				}
 			} else if (!animationOnce) {
+				itselfAudio.Stop ();
 				itselfAnimation.Play (idleAnim.name, PlayMode.StopAll);
 				animationOnce = true;
 				muzzleEffect.SetActive(false);

@@ -216,6 +216,9 @@ public class FpsTests : World
 		ally.checkForEnemy = true;
 		Run(0.2f);
 		Assert.Equal(100, PlayerPrefs.GetInt("cash"));
+		sniper.transform.position = new Vector3(0, 0, -30);
+		Run(0.1f);
+		Assert.False(ally.itselfAudio.isPlaying || sniper.itselfAudio.isPlaying);
 		ally.hitFtn(new Vector3());
 		Assert.Equal(0.5f, ally.healthBar.fillAmount);
 		Assert.True(ally.itselfAnim.IsPlaying(ally.shoulderHit.name) && ally.bloodEffect.activeSelf);
