@@ -118,9 +118,9 @@ public class envoirnmentManager : MonoBehaviour {
 				if (tunnel) {
 					// Track needs at least two entries; the pieces alternate between Track[0] and
 					// Track[1].
-					trackfinale = (GameObject)Track.GetValue(0);
+					trackfinale = Track[0];
 				}else if(!tunnel){
-					trackfinale = (GameObject)Track.GetValue(1);
+					trackfinale = Track[1];
 				}
 				tunnel = !tunnel;
 				//for changing position of tunnel track
