@@ -17,12 +17,11 @@ public class playservices : MonoBehaviour {
 		// Activate makes Play Games the Social.Active platform, which the cast in signOutFtn
 		// relies on.
 		PlayGamesPlatform.Activate();
-		if (once || GooglePlayGames.PlayGamesPlatform.Instance.IsAuthenticated ()) {
-			if (GooglePlayGames.PlayGamesPlatform.Instance.IsAuthenticated ()) {
+		if (once || PlayGamesPlatform.Instance.IsAuthenticated ()) {
+			if (PlayGamesPlatform.Instance.IsAuthenticated ()) {
 				signOutBtn.SetActive (true);
 				signInBtn.SetActive (false);
-				Texture2D playerPic = Social.localUser.image;
-				userLoggedImg.texture = playerPic;
+				userLoggedImg.texture = Social.localUser.image;
 			} else {
 				Social.localUser.Authenticate ((bool success) => {
 					if (success) {
@@ -48,8 +47,7 @@ public class playservices : MonoBehaviour {
 			if (success) {
 				signOutBtn.SetActive(true);
 				signInBtn.SetActive(false);
-				Texture2D playerPic = Social.localUser.image;
-				userLoggedImg.texture = playerPic;
+				userLoggedImg.texture = Social.localUser.image;
 			} else{
 				Debug.Log ("Login failed for some reason");
 				signOutBtn.SetActive(false);
@@ -60,14 +58,14 @@ public class playservices : MonoBehaviour {
 
 
 	public void signOutFtn(){
-		((GooglePlayGames.PlayGamesPlatform)Social.Active).SignOut ();
+		((PlayGamesPlatform)Social.Active).SignOut ();
 		Debug.Log ("Loged out");
 		userLoggedImg.texture = defaultImg.texture;
 		signOutBtn.SetActive (false);
 		signInBtn.SetActive (true);
 	}
 	public void showLeaderboardFtn(){
-		if (GooglePlayGames.PlayGamesPlatform.Instance.IsAuthenticated ()) {
+		if (PlayGamesPlatform.Instance.IsAuthenticated ()) {
 			Social.ShowLeaderboardUI ();
 		} else {
 			// When not signed in, sign in first. If that fails, nothing is shown.
@@ -79,7 +77,7 @@ public class playservices : MonoBehaviour {
 		}
 	}
 	public void showAchievementftn(){
-		if (GooglePlayGames.PlayGamesPlatform.Instance.IsAuthenticated ()) {
+		if (PlayGamesPlatform.Instance.IsAuthenticated ()) {
 			Social.ShowAchievementsUI ();
 		} else {
 			Social.localUser.Authenticate ((bool success) => {
