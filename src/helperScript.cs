@@ -92,23 +92,23 @@ public class helperScript : MonoBehaviour {
         }
     }
     void rampCheck() { //ramp check start when it'true(means soldier is on the second or third floor)
-        Transform closestEnemy = null;
-        float lastDistance = Mathf.Infinity;
+        Transform bestTarget = null;
+        float closestDistanceSqr = Mathf.Infinity;
         Vector3 currentPosition = transform.position;
         // Squared distances skip a square root and rank the enemies in the same order.
         foreach (Transform tEnemy in enemy) { 
             Vector3 directionToTarget = tEnemy.position - currentPosition;
             float dSqrToTarget = directionToTarget.sqrMagnitude;
-            if (dSqrToTarget < lastDistance) {
-                closestEnemy = tEnemy;
-                lastDistance = dSqrToTarget;
+            if (dSqrToTarget < closestDistanceSqr) {
+                bestTarget = tEnemy;
+                closestDistanceSqr = dSqrToTarget;
             }
         }
-        if (closestEnemy != null) { //this is to move towards the closest player when he stay in the range of 50.
+        if (bestTarget != null) { //this is to move towards the closest player when he stay in the range of 50.
             // Only an enemy with smaller z, less than 50 units away, becomes the target. Otherwise
             // the stored target stays as it was.
-            if (transform.position.z - closestEnemy.position.z > 0 && transform.position.z - closestEnemy.position.z < 50) {
-                this.closestEnemy = closestEnemy.transform;
+            if (transform.position.z - bestTarget.position.z > 0 && transform.position.z - bestTarget.position.z < 50) {
+                closestEnemy = bestTarget.transform;
                 moveTowardClosest = true;
             }
             else
@@ -116,7 +116,7 @@ public class helperScript : MonoBehaviour {
         }
     }
     void raycastFtn() {
-        if (this.closestEnemy != null) {
+        if (closestEnemy != null) {
             distance = Vector3.Distance(closestEnemy.transform.position, transform.position);
             if (distance <= closedDistance) {
                 Debug.DrawRay(raycastPosition.position, (itself.forward * 5), Color.cyan, raycastRange);
@@ -153,7 +153,7 @@ public class helperScript : MonoBehaviour {
                     animationOnce = false;
                     muzzleEffect.SetActive(true);
                 }
-                if (this.closestEnemy != null) {
+                if (closestEnemy != null) {
                     transform.LookAt(closestEnemy);
                 }
             } else if (!animationOnce) {
