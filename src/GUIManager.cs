@@ -49,7 +49,7 @@ public class GUIManager : MonoBehaviour {
 		statsPanel.SetActive(true);
 		if(Application.loadedLevelName.Equals("scene2") ||Application.loadedLevelName.Contains("scene_03"))
 		{
-			coins.text=string.Empty + PlayerPrefs.GetInt("cash");
+			coins.text=PlayerPrefs.GetInt("cash").ToString();
 			enemyKilled.text = FPSControls.noOfEnemyKilled.ToString();
 			bulletsLeft.text = bulletsLeftInGameplay.text;
 		}

@@ -125,10 +125,10 @@ public class helperScript : MonoBehaviour {
                     // Damage goes out once per reset. A miss re-arms it at once through the else
                     // branch.
                     if (hitPlayerOnce) {
-                        if ((raycasthit.collider.tag).Equals("Opponent")) {
+                        if (raycasthit.collider.tag.Equals("Opponent")) {
                             if (raycasthit.collider.transform.GetComponent<terroristControls>() != null) {
                                 raycasthit.collider.transform.GetComponent<terroristControls>().hitFtn(raycasthit.point,0.5f);
-                            } else if ((raycasthit.collider.transform.GetComponent<sniperControl>() != null)) {
+                            } else if (raycasthit.collider.transform.GetComponent<sniperControl>() != null) {
                                 raycasthit.collider.transform.GetComponent<sniperControl>().hitFtn(raycasthit.point);
                             }
 
@@ -136,8 +136,7 @@ public class helperScript : MonoBehaviour {
                         hitPlayerOnce = false;
                         // The int overload excludes the max, so the next shot comes 1 or 2 seconds
                         // later.
-                        float random = UnityEngine.Random.Range(1, 3);
-                        Invoke("resetHitBool", random);
+                        Invoke("resetHitBool", Random.Range(1, 3));
                     }
 
                 }

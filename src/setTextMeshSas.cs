@@ -11,12 +11,11 @@ public class setTextMeshSas : MonoBehaviour {
 		print (textMesh.GetComponent<Renderer> ().bounds.extents.x);
 	}
 	public void setPos() {
-		string str=ResolveTextSize(text,25);
-		textMesh.text =str;
+		textMesh.text =ResolveTextSize(text,25);
 	}
 	private string ResolveTextSize(string input, int lineLength){
 		// Wraps between words at 25 characters. A single longer word stays on its own line.
-		string[] sentence = input.Split(new char[] { " "[0] });
+		string[] sentence = input.Split(' ');
 		string retVal = string.Empty;
 		string line = string.Empty;
 		foreach (string word in sentence)
