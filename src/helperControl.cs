@@ -132,7 +132,7 @@ public class helperControl : MonoBehaviour {
 			distance = Vector3.Distance (closestEnemy.transform.position, transform.position);
 		if(distance <= closedDistance)
 		{
-				Debug.DrawRay (raycastPosition.position, itself.forward * 5f, Color.cyan , raycastRange);
+				Debug.DrawRay (raycastPosition.position, itself.forward * raycastRange, Color.cyan , raycastRange);
 				//hit the enemy if he is visible
 				if(Physics.Raycast (raycastPosition.position,itself.forward, out raycasthit, raycastRange,layerMask)){
 					// Any layer 8 hit starts the 3 second cooldown, even one not tagged Opponent.

@@ -119,7 +119,7 @@ public class helperScript : MonoBehaviour {
         if (closestEnemy != null) {
             distance = Vector3.Distance(closestEnemy.transform.position, transform.position);
             if (distance <= closedDistance) {
-                Debug.DrawRay(raycastPosition.position, (itself.forward * 5), Color.cyan, raycastRange);
+                Debug.DrawRay(raycastPosition.position, itself.forward * raycastRange, Color.cyan, raycastRange);
                 if (Physics.Raycast(raycastPosition.position, itself.forward, out raycasthit, raycastRange, layerMask)) {
 
                     // Damage goes out once per reset. A miss re-arms it at once through the else
